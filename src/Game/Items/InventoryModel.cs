@@ -47,7 +47,7 @@ namespace Dorvimex.Game.Items
             ItemList.Add(item);
             UsedItem.Value = item;
             ShowedItem.Value = item;
-            ES3.Save<List<ItemType>>(nameof(InventoryModel) + "_ItemList", ItemList);
+            ES3.Save<List<ItemType>>(nameof(InventoryModel) + "_ItemList", new List<ItemType>(ItemList));
         }
 
         public void RemoveItem()
@@ -64,7 +64,7 @@ namespace Dorvimex.Game.Items
             ItemList.Remove(item);
             UsedItem.Value = ItemType.None;
             ShowedItem.Value = ItemType.None;
-            ES3.Save<List<ItemType>>(nameof(InventoryModel) + "_ItemList", ItemList);
+            ES3.Save<List<ItemType>>(nameof(InventoryModel) + "_ItemList", new List<ItemType>(ItemList));
         }
         
         public void UseItem(ItemType item)

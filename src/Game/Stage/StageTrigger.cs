@@ -3,7 +3,6 @@ using Dorvimex.Common;
 using Dorvimex.Game.Stage.Wall;
 using Sirenix.OdinInspector;
 using UniRx;
-using UniRx.Diagnostics;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;

@@ -1,5 +1,4 @@
 using UniRx;
-using UniRx.Triggers;
 using UnityEngine;
 using Zenject;
 

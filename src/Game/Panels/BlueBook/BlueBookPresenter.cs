@@ -3,7 +3,6 @@ using System.Linq;
 using Dorvimex.Game.Stage;
 using UniRx;
 using UnityEngine;
-using UnityEngine.Serialization;
 using Zenject;
 
 namespace Dorvimex.Game.Panels.BlueBook

@@ -1,6 +1,5 @@
 using UniRx;
 using UnityEngine;
-using UnityEngine.Serialization;
 
 namespace Dorvimex.Game.Panels.BodyScale
 {

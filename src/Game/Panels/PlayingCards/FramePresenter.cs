@@ -1,9 +1,7 @@
 using UniRx;
 using UnityEngine;
 using Zenject;
-using Dorvimex.Game.Scenario;
 using Dorvimex.Game.Items;
-using Dorvimex.Game.Items.Interface;
 
 namespace Dorvimex.Game.Panels.PlayingCards
 {

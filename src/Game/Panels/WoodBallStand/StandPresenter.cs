@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Dorvimex.Game.Stage;
-using UnityEngine.Serialization;
 using UniRx;
 
 namespace Dorvimex.Game.Panels.WoodBallStand

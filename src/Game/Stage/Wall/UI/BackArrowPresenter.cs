@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Zenject;
 using Dorvimex.Common.UI;

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Dorvimex.Common.UI;
 using Zenject;

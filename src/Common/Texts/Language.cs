@@ -1,0 +1,8 @@
+namespace Dorvimex.Common.Texts
+{
+    public enum Language
+    {
+        Japanese,
+        English
+    }
+}

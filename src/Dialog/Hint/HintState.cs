@@ -1,0 +1,9 @@
+namespace Dorvimex.Dialog.Hint
+{
+    public enum HintState
+    {
+        Pre,
+        Hint,
+        Answer
+    }
+}

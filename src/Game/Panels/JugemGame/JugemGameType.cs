@@ -1,0 +1,9 @@
+namespace Dorvimex.Game.Panels.JugemGame
+{
+    public enum JugemGameType
+    {
+        GameA,
+        GameB,
+        GameC
+    }
+}

@@ -1,0 +1,10 @@
+namespace Dorvimex.Game.Panels.SymbolButtons
+{
+    public enum SymbolType
+    {
+        Triangle,
+        Square,
+        Diamond,
+        Circle
+    }
+}

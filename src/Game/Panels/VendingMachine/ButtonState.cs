@@ -1,0 +1,10 @@
+namespace Dorvimex.Game.Panels.VendingMachine
+{
+    public enum ButtonState
+    {
+        PowerOff,
+        NonActive,
+        Active,
+        Cleared
+    }
+}

@@ -1,0 +1,8 @@
+namespace Dorvimex.Game.Stage.Wall
+{
+    public enum RoomType
+    {
+        RoomA,
+        RoomB
+    }
+}

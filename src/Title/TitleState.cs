@@ -1,0 +1,9 @@
+namespace Dorvimex.Title
+{
+    public enum TitleState
+    {
+        Title,
+        CheckDelSaveData,
+        ReadyNewGame
+    }
+}
