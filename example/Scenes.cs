@@ -28,6 +28,11 @@ namespace Example
     /// </summary>
     public static class Scenes
     {
+        public static ItemTable Items { get; private set; }
+        public static CaptionTable Captions { get; private set; }
+        public static PanelPrefabTable Panels { get; private set; }
+        public static WallPrefabTable Walls { get; private set; }
+
         public static GameObject Make(string name, Transform parent, params Type[] components)
         {
             var gameObject = new GameObject(name);
@@ -94,7 +99,7 @@ namespace Example
 
         private static GameObject BuildGame()
         {
-            var itemTable = ScriptableObject.CreateInstance<ItemTable>();
+            var itemTable = Items = ScriptableObject.CreateInstance<ItemTable>();
             foreach (ItemType item in Enum.GetValues(typeof(ItemType)))
             {
                 itemTable.itemMetaList[item] = new ItemTable.ItemMeta
@@ -103,7 +108,7 @@ namespace Example
                     descriptionUnit = Text("About " + item), Weight = 100, weightImage = new Sprite(item + "Weight"),
                 };
             }
-            var captionTable = ScriptableObject.CreateInstance<CaptionTable>();
+            var captionTable = Captions = ScriptableObject.CreateInstance<CaptionTable>();
             foreach (CaptionType type in Enum.GetValues(typeof(CaptionType))) captionTable.captionList[type] = Text(type + " text");
 
             var installer = Make("GameInstaller", null, typeof(GameInstaller)).GetComponent<GameInstaller>();
@@ -114,7 +119,7 @@ namespace Example
             var cover = Make("RoomCover", canvas.transform, typeof(CanvasGroup));
             var room = Make("Room", stage.transform, typeof(RoomView), typeof(RoomPresenter));
             StandIn.Set(room.GetComponent<RoomView>(), "_canvasGroup", cover.GetComponent<CanvasGroup>());
-            var walls = new WallPrefabTable();
+            var walls = Walls = new WallPrefabTable();
             walls.RoomGameObjectList[RoomType.RoomA] = new WallPrefabTable.RoomGameObjectSet { WallList = new Dictionary<WallType, GameObject>() };
             foreach (WallType wallType in Enum.GetValues(typeof(WallType)))
             {
@@ -156,7 +161,7 @@ namespace Example
             StandIn.Set(installer, "_itemCreatorView", creator);
             StandIn.Set(installer, "_itemTable", itemTable);
             StandIn.Set(installer, "_itemFrameSpriteData", new ItemFrameSpriteData { itemFrameNormal = new Sprite("FrameNormal"), itemFrameUsed = new Sprite("FrameUsed") });
-            StandIn.Set(installer, "_panelPrefabTable", ScriptableObject.CreateInstance<PanelPrefabTable>());
+            StandIn.Set(installer, "_panelPrefabTable", Panels = ScriptableObject.CreateInstance<PanelPrefabTable>());
             return canvas;
         }
 
