@@ -86,7 +86,7 @@ namespace Tests
         }
 
         [Fact]
-        public void WithNoAdTheButtonsShowTheCautionAndKeepThePage()
+        public void WithNoAdTheButtonsShowTheCautionAndKeepThePageTillAnAdIsWatched()
         {
             StartHint();
             Tap("OpenHint");
@@ -101,6 +101,12 @@ namespace Tests
             }
             Assert.False(ES3.FileExists(File));
             Assert.DoesNotContain(FirebaseAnalytics.Logged, e => e.StartsWith("hint"));
+            RewardedAd.AdsForTest = 1;
+            Tap("HintButton");
+            AssertPage(HintState.Pre);
+            Tap("HintButton");
+            AssertPage(HintState.Hint);
+            Assert.Equal(new[] { "hint_reward_ad_viewed hint_number=0" }, FirebaseAnalytics.Logged.Where(e => e.StartsWith("hint")));
         }
 
         [Fact]

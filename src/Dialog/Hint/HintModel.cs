@@ -122,8 +122,8 @@ namespace Dorvimex.Dialog.Hint
         {
             readyState = state;
 
-            // The subscription stays alive after a failed ad, so a later success still unlocks the
-            // content. Only success disposes it.
+            // Each press subscribes anew, so the subscription ends with its ad's answer: one left alive
+            // after a failure would run ViewedAd again (readyState back at Pre) on a later success.
             IDisposable stream = new SingleAssignmentDisposable();
             
             // Assigning stream here replaces the placeholder. If AdsViewed emits success
@@ -141,6 +141,8 @@ namespace Dorvimex.Dialog.Hint
                 {
                     // A failed ad only raises OnFailed; readyState keeps the requested page.
                     _subject.OnNext(Unit.Default);
+
+                    stream.Dispose();
                 }
             });
         }
