@@ -14,8 +14,8 @@ using Object = UnityEngine.Object;
 namespace Tests
 {
     /// <summary>
-    /// Panel prefabs built in code (engine data), each opened by an "Open{Type}" button on the game
-    /// canvas through the game's PanelParent (PanelParentPresenter + PanelCreatorView).
+    /// Panel prefabs built in code, each opened by an "Open{Type}" button on the game canvas
+    /// through the game's PanelParent (PanelParentPresenter + PanelCreatorView).
     /// </summary>
     public abstract class Panels1Test : GameTest, IDisposable
     {
@@ -68,8 +68,6 @@ namespace Tests
 
         protected static void Open(PanelType type) => Tap("Open" + type);
 
-        protected static void Close() => Tap("BackArrow");
-
         protected static T Get<T>(string name) => Find(name).GetComponent<T>();
 
         protected static T Resolve<T>() => (T)Find("GameContext").GetComponent<SceneContext>().Container.Resolve(typeof(T));
@@ -83,7 +81,6 @@ namespace Tests
             StandIn.Run(wait);
         }
 
-        /// <summary>How often the sound effect has played in this test.</summary>
         protected int Sounds(SoundEffect effect) => Log.ToString().Split('\n').Count(line => line.Trim() == "Sound: " + effect);
     }
 }

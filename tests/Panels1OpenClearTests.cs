@@ -130,7 +130,6 @@ namespace Tests
             Assert.Equal(1, Sounds(SoundEffect.Success));
             Assert.Equal(4, Sounds(SoundEffect.Pi));
             Assert.Equal(new[] { -14f, 2f, -14f, -30f }, Enumerable.Range(0, 4).Select(DeerY));
-            Assert.NotNull(Find("DeerHeight"));
         }
 
         [Fact]

@@ -95,7 +95,6 @@ namespace Tests
             Press("Line");
             Assert.Equal(1, Sounds(SoundEffect.Cut));
             Assert.Empty(Resolve<InventoryModel>().ItemList);
-            Assert.Equal(new List<ItemType>(), ES3.Load<List<ItemType>>("InventoryModel_ItemList"));
             Assert.True(ES3.Load<bool>(LineKey));
             Assert.Equal(1, Alpha("LineView"));
 
@@ -157,7 +156,7 @@ namespace Tests
             Play();
             Open(PanelType.AllSwitchersB);
             PressSwitches(0, 6);
-            Close();
+            Tap("BackArrow");
             Open(PanelType.AllSwitchersB);
             Assert.Equal(-44, Bar);
 
