@@ -25,11 +25,11 @@ namespace Dorvimex.Game.Stage
 
             // Applies the saved state at start, then rechecks whenever SaveFlagModel signals a
             // check.
-            CheckSaveData();
+            CheckSaveData(false);
 
             _saveFlagModel.OnCheck.Subscribe(_ =>
             {
-                CheckSaveData();
+                CheckSaveData(true);
             }).AddTo(gameObject);
         }
 
@@ -37,13 +37,13 @@ namespace Dorvimex.Game.Stage
         /// A missing key counts the same as false, so objects stay inactive until the flag is saved
         /// as true.
         /// </summary>
-        private void CheckSaveData()
+        private void CheckSaveData(bool isAnimation)
         {
             if (!ES3.KeyExists(_saveDataKey))
             {
                 foreach (var activateView in _activateViewList)
                 {
-                    activateView.Inactivate();
+                    activateView.Inactivate(isAnimation);
                 }
 
                 return;
@@ -53,7 +53,7 @@ namespace Dorvimex.Game.Stage
             {
                 foreach (var activateView in _activateViewList)
                 {
-                    activateView.Inactivate();
+                    activateView.Inactivate(isAnimation);
                 }
 
                 return;
@@ -61,7 +61,7 @@ namespace Dorvimex.Game.Stage
 
             foreach (var activateView in _activateViewList)
             {
-                activateView.Activate();
+                activateView.Activate(isAnimation);
             }
         }
     }
