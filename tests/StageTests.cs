@@ -277,7 +277,8 @@ namespace Tests
         public void CoverFadesOutAfterADelayThenLetsTapsThrough()
         {
             Start();
-            Assert.InRange(Group("Cover").alpha, 0.01f, 0.99f);
+            // At 1 s the fade (1 s, OutQuad) that waited 0.2 s is about 77% through: alpha near 0.05.
+            Assert.InRange(Group("Cover").alpha, 0.03f, 0.1f);
             Assert.True(Group("Cover").blocksRaycasts);
             StandIn.Run(0.3f);
             Assert.Equal((0f, false), (Group("Cover").alpha, Group("Cover").blocksRaycasts));
