@@ -41,6 +41,9 @@ namespace UniRx
         }
 
         public IDisposable Subscribe(IObserver<T> observer) => _subject.Subscribe(observer);
+
+        /// <summary>The value's text (PanelClearedPresenter logs the open panel this way).</summary>
+        public override string ToString() => Value?.ToString() ?? "(null)";
     }
 
     /// <summary>Hands each value on to its subscribers.</summary>
