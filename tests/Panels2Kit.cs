@@ -19,8 +19,8 @@ using Zenject;
 
 namespace Tests
 {
-    /// <summary>Panel prefabs of part 2 built in code (engine data), the panel parent and an open
-    /// button per panel in the game canvas, and what the tests read back.</summary>
+    /// <summary>Panel prefabs of part 2 built in code (engine data), the panel parent and the
+    /// panel's open button in the game canvas, and what the tests read back.</summary>
     public abstract partial class Panels2Kit : GameTest
     {
         protected static readonly ItemType[] Balls = { ItemType.BlueBall, ItemType.GreenBall, ItemType.PurpleBall, ItemType.RedBall, ItemType.WhiteBall, ItemType.YellowBall };
@@ -45,26 +45,17 @@ namespace Tests
             });
         }
 
-        protected static GameObject Add(Transform parent, string name, Type[] components, params (string field, object value)[] fields)
+        private static GameObject Add(Transform parent, string name, Type[] components, params (string field, object value)[] fields)
         {
             var gameObject = Scenes.Make(name, parent, components);
             foreach (var (field, value) in fields)
             {
-                StandIn.Set(gameObject.GetComponents<Component>().First(c => HasField(c.GetType(), field)), field, value);
+                StandIn.Set(gameObject.GetComponents<Component>().First(c => c.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic) != null), field, value);
             }
             return gameObject;
         }
 
-        private static bool HasField(Type type, string field)
-        {
-            for (; type != null; type = type.BaseType)
-            {
-                if (type.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly) != null) return true;
-            }
-            return false;
-        }
-
-        protected static Type[] T(params Type[] types) => types;
+        private static Type[] T(params Type[] types) => types;
 
         /// <summary>A panel root: its installer in a GameObjectContext where the code has one, the
         /// model and views, and the cleared presenters.</summary>

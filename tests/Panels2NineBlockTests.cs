@@ -49,7 +49,11 @@ namespace Tests
             Click(At(0));
             Click(At(4));
             Assert.Equal("4,0,1,3,5,2,6,7,_", Board());
-            Click(At(5));
+            var two = At(5);
+            StandIn.Click(two);
+            StandIn.Run(0.1f);
+            Assert.InRange(two.transform.localPosition.y, -21f, -3f);
+            StandIn.Run(0.12f);
             Assert.Equal("4,0,1,3,5,_,6,7,2", Board());
             Click(At(6));
             Assert.Equal("4,0,1,3,5,_,6,7,2", Board());

@@ -85,6 +85,16 @@ namespace Tests
         }
 
         [Fact]
+        public void A_cleared_machine_opens_blinking_cleared_and_ignores_presses()
+        {
+            SaveCleared(PanelType.VendingMachine);
+            StartWithCoin(ItemType.CoinGold);
+            Press(4);
+            Assert.Equal(Enumerable.Repeat("00~", 18), Looks());
+            Assert.DoesNotContain("JihanButton", Sounds());
+        }
+
+        [Fact]
         public void The_change_button_moves_the_coin_to_an_empty_tray_once_and_the_tray_keeps_it()
         {
             StartWithCoin(ItemType.CoinGold, ItemType.CoinSilver);
