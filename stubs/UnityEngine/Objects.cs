@@ -186,7 +186,6 @@ namespace UnityEngine
         public Vector2 sizeDelta { get; set; }
         public Vector2 offsetMin { get; set; }
         public Vector2 offsetMax { get; set; }
-        public Vector2 anchoredPosition { get => localPosition; set => localPosition = value; }
     }
 
     public class ScriptableObject : Object
@@ -204,7 +203,6 @@ namespace UnityEngine
     public class AudioClip : Object
     {
         public AudioClip(string name = "AudioClip") { this.name = name; }
-        public static AudioClip Create(string name) => new AudioClip(name);
     }
 
     public class CanvasGroup : Component
@@ -218,7 +216,6 @@ namespace UnityEngine
     {
         public string name;
         public float normalizedTime;
-        public bool IsName(string stateName) => name == stateName;
     }
 
     /// <summary>Plays named states whose clips all last one second of simulated time.</summary>
@@ -240,16 +237,12 @@ namespace UnityEngine
         public readonly List<AudioClip> Played = new List<AudioClip>();
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
-        public bool isPlaying { get; private set; }
 
         public void Play()
         {
-            isPlaying = true;
             Played.Add(clip);
             Debug.Log("Music: " + clip?.name);
         }
-
-        public void Stop() => isPlaying = false;
 
         public void PlayOneShot(AudioClip oneShot)
         {
