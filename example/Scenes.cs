@@ -116,6 +116,7 @@ namespace Example
             context.Installers.Add(installer);
             var canvas = Make("Canvas", null);
             var stage = Make("Stage", canvas.transform, typeof(WallZoomView), typeof(WallZoomPresenter));
+            stage.transform.localScale = new Vector3(Config.NormalScale, Config.NormalScale, 1);
             var cover = Make("RoomCover", canvas.transform, typeof(CanvasGroup));
             var room = Make("Room", stage.transform, typeof(RoomView), typeof(RoomPresenter));
             StandIn.Set(room.GetComponent<RoomView>(), "_canvasGroup", cover.GetComponent<CanvasGroup>());

@@ -17,7 +17,7 @@ namespace Tests
         private static readonly Color Green = new Color(0.0784313753f, 0.800000072f, 0.501960814f);
         private static readonly Color Red = new Color(1, 0.3019608f, 0.3686275f);
 
-        /// <summary>The human (60 kg) with Yarn (0.5 kg) and a gold coin (1.5 kg) in the inventory: 62 kg.</summary>
+        /// <summary>The human (60 kg) with Yarn (0.5 kg) and a gold coin (1.5 kg) in the inventory: 62 kg. A silver coin weighs 1 kg.</summary>
         private void StartBodyScale(int targetWeight)
         {
             ES3.Save("InventoryModel_ItemList", new List<ItemType> { ItemType.Yarn, ItemType.CoinGold });
@@ -39,6 +39,7 @@ namespace Tests
                 Scenes.Items.itemMetaList[ItemType.Human].Weight = 60000;
                 Scenes.Items.itemMetaList[ItemType.Yarn].Weight = 500;
                 Scenes.Items.itemMetaList[ItemType.CoinGold].Weight = 1500;
+                Scenes.Items.itemMetaList[ItemType.CoinSilver].Weight = 1000;
             });
             StandIn.Click(Find("OpenBodyScale"));
             StandIn.Tick();
@@ -129,17 +130,29 @@ namespace Tests
             Assert.Equal(0, Sounds(SoundEffect.Success));
         }
 
+        /// <summary>
+        /// The first opening weighs 62 kg against 63; the player closes the panel, picks up a silver
+        /// coin (1 kg) and opens it again: the new panel weighs 63 kg and, with the code, clears.
+        /// </summary>
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
-        public void BothHalvesInEitherOrderClearThePanel(bool codeFirst)
+        public void BothHalvesInEitherOrderClearThePanel_ReopenedWithTheLastItem(bool codeFirst)
         {
-            StartBodyScale(62000);
-            if (codeFirst) EnterCode();
+            StartBodyScale(63000);
             StandIn.Run(7.5f);
+            Assert.Equal(1, Sounds(SoundEffect.WeightNg));
+            StandIn.Click(Find("BackArrow"));
+            StandIn.Run(0.5f);
+            Resolve<InventoryModel>().AddItem(ItemType.CoinSilver);
+
+            Open(PanelType.BodyScale);
+            if (codeFirst) EnterCode();
+            StandIn.Run(9.5f);
             Assert.Equal(codeFirst ? 1 : 0, Sounds(SoundEffect.Success));
             if (!codeFirst) EnterCode();
 
+            Assert.Equal(1, Sounds(SoundEffect.WeightNg));
             Assert.Equal(1, Sounds(SoundEffect.SubSuccess));
             Assert.Equal(1, Sounds(SoundEffect.Success));
             Assert.True(Resolve<PanelParentModel>().ClearedList[PanelType.BodyScale]);
