@@ -147,6 +147,19 @@ namespace Tests
             Assert.Equal(0, Group("Caution").alpha);
         }
 
+        [Fact]
+        public void AButtonForBothStartsOnlyTheHintAdInOnePress()
+        {
+            RewardedAd.AdsForTest = 2;
+            StartHint();
+            Tap("OpenHint");
+            StandIn.Set(Find("HintButton").GetComponent<OkButton>(), "_isAnswer", true);
+            Tap("HintButton");
+            AssertPage(HintState.Hint);
+            Assert.Equal(1, Regex.Matches(Log.ToString(), "show \\(loaded").Count);
+            Assert.Equal("Locked", Find("AnswerButton").GetComponent<Image>().sprite.name);
+        }
+
         private void StartHint()
         {
             var table = ScriptableObject.CreateInstance<HintTable>();

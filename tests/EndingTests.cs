@@ -92,9 +92,11 @@ namespace Tests
                     "_reviewButton", Make("ReviewButton", null, typeof(CanvasGroup), typeof(Button), typeof(ReviewButton)),
                     "_tweetButton", Make("EndingTweetButton", null, typeof(CanvasGroup), typeof(Button), typeof(TweetButton)),
                     "_toTopButton", Make("EndingTitleButton", null, typeof(CanvasGroup), typeof(Button), typeof(TitleButton)) };
+                var canvas = Make("EndingCanvas", null).transform;
+                canvas.localScale = new Vector3(2, 2, 1);
                 for (var i = 1; i <= 3; i++)
                 {
-                    fields[3 + 2 * i] = Make("Text" + i, null, typeof(CanvasGroup));
+                    fields[3 + 2 * i] = Make("Text" + i, canvas, typeof(CanvasGroup));
                     ((GameObject)fields[3 + 2 * i]).transform.localPosition = new Vector3(0, 100 * i, 0);
                 }
                 Wire(Make("EndingController", null, typeof(EndingController)), fields);

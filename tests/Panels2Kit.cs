@@ -103,18 +103,14 @@ namespace Tests
             var model = root.GetComponent<RedClockModel>();
             StandIn.Set(model, "_soundEffect", SoundEffect.Switch);
             var shortHand = Add(root.transform, "ShortHand", T(typeof(CanvasGroup), typeof(HandView)));
-            // Every hand object is hidden in the prefab: the presenters' shared streams give the
-            // current time to the showing branch only.
             foreach (ShortHandType hand in Enum.GetValues(typeof(ShortHandType)))
             {
-                Add(shortHand.transform, hand.ToString(), T(typeof(CanvasGroup), typeof(HandView), typeof(ShortHandPresenter)), ("_redClockModel", model), ("_shortHandType", hand))
-                    .GetComponent<CanvasGroup>().alpha = 0;
+                Add(shortHand.transform, hand.ToString(), T(typeof(CanvasGroup), typeof(HandView), typeof(ShortHandPresenter)), ("_redClockModel", model), ("_shortHandType", hand));
             }
             var minuteHand = Add(root.transform, "MinuteHand", T(typeof(CanvasGroup), typeof(HandView)));
             foreach (var up in new[] { true, false })
             {
-                Add(minuteHand.transform, up ? "MinuteUp" : "MinuteDown", T(typeof(CanvasGroup), typeof(HandView), typeof(MinuteHandPresenter)), ("_redClockModel", model), ("_isUpwardMinuteHand", up))
-                    .GetComponent<CanvasGroup>().alpha = 0;
+                Add(minuteHand.transform, up ? "MinuteUp" : "MinuteDown", T(typeof(CanvasGroup), typeof(HandView), typeof(MinuteHandPresenter)), ("_redClockModel", model), ("_isUpwardMinuteHand", up));
             }
             Add(root.transform, "Face", T(typeof(Trigger), typeof(PutHandsButtonPresenter)), ("_redClockModel", model),
                 ("_shortHandView", shortHand.GetComponent<HandView>()), ("_minuteHandView", minuteHand.GetComponent<HandView>()), ("_soundEffect", SoundEffect.Cut));

@@ -65,9 +65,8 @@ namespace Tests
             Make("Switch", wall, typeof(StageTrigger), typeof(TapPointModel), typeof(TapPointPresenter), typeof(ActivatorViewWithSe)).Set("_saveSuffix", "Switch")
                 .Set("_soundEffect", SoundEffect.Switch).Set("_otherActivateGameObjectList", new List<GameObject> { lamp });
 
-            var box = Make("FlagBox", wall, typeof(CanvasGroup), typeof(ActivatorViewWithFadeIn), typeof(ActivatorViewWithMove), typeof(ActivatorViewWithSe), typeof(ActivatableFlagBoolPresenter))
+            Make("FlagBox", wall, typeof(CanvasGroup), typeof(ActivatorViewWithFadeIn), typeof(ActivatorViewWithMove), typeof(ActivatorViewWithSe), typeof(ActivatableFlagBoolPresenter))
                 .Set("_saveDataKey", "FlagBox").Set("_moveValue", new Vector3(0, 10, 0)).Set("_soundEffect", SoundEffect.Pi).Set("_delay", 0.5f);
-            box.transform.localPosition = new Vector3(5, 5, 0);
             Make("ChairShadow", wall, typeof(CanvasGroup), typeof(ActivatorViewWithFadeOut), typeof(ActivatableFlagItemTypePresenter))
                 .Set("_saveDataKey", "ItemHoldPointModelChair").Set("_itemType", ItemType.WoodChair);
             Make("HerbariumReward", wall, typeof(CanvasGroup), typeof(ActivatorViewWithFadeIn), typeof(ActivatorViewWithZoomOut), typeof(ActivatorViewWithHoldItemMinus90), typeof(ActivatableWhenPanelClearedPresenter))

@@ -178,7 +178,7 @@ namespace Tests
         public void FlagIsRecheckedWhenAPanelClosesAndActivatesWithAnimation()
         {
             Start();
-            Assert.Equal((0f, false, 5f), (Group("FlagBox").alpha, Group("FlagBox").interactable, Pos("FlagBox").y));
+            Assert.Equal((0f, false, 0f), (Group("FlagBox").alpha, Group("FlagBox").interactable, Pos("FlagBox").y));
             ES3.Save("FlagBox", true);
             Tap("PlateOpener");
             StandIn.Click(Find("BackArrow"));
@@ -186,8 +186,14 @@ namespace Tests
             Assert.InRange(Group("FlagBox").alpha, 0.01f, 0.99f);
             Assert.DoesNotContain("Pi", Sounds());
             StandIn.Run(0.6f);
-            Assert.Equal((1f, true, 15f), (Group("FlagBox").alpha, Group("FlagBox").interactable, Pos("FlagBox").y));
+            Assert.Equal((1f, true, 10f), (Group("FlagBox").alpha, Group("FlagBox").interactable, Pos("FlagBox").y));
             Assert.Contains("Pi", Sounds());
+
+            ES3.Save("FlagBox", false);
+            Tap("PlateOpener");
+            Tap("BackArrow");
+            StandIn.Run(0.5f);
+            Assert.Equal((0f, false, 0f), (Group("FlagBox").alpha, Group("FlagBox").interactable, Pos("FlagBox").y));
         }
 
         [Fact]
@@ -211,7 +217,7 @@ namespace Tests
             ES3.Save("ItemHoldPointModelChair", ItemType.WoodChair);
             ES3.Save("PanelModel_ClearList", new System.Collections.Generic.Dictionary<PanelType, bool> { [PanelType.Herbarium] = true });
             Start();
-            Assert.Equal((1f, 15f), (Group("FlagBox").alpha, Pos("FlagBox").y));
+            Assert.Equal((1f, 10f), (Group("FlagBox").alpha, Pos("FlagBox").y));
             Assert.Equal(0f, Group("ChairShadow").alpha);
             Assert.Equal(1f, Group("HerbariumReward").alpha);
             Assert.Equal(ItemType.CoinGold, Find("CoinPoint").GetComponent<Dorvimex.Game.Stage.ItemHoldPointModel>().HoldItem.Value);

@@ -36,8 +36,8 @@ namespace Dorvimex.Ending
         private GameObject _toTopButton = default;
 
         /// <summary>
-        /// Everything starts invisible, and each text is moved down 24 units so the animation in
-        /// Ending can slide it back up to its authored spot.
+        /// Everything starts invisible, and each text is moved down 24 local units so the animation
+        /// in Ending can slide it back up to its authored spot.
         /// </summary>
         private void Awake()
         {
@@ -48,9 +48,9 @@ namespace Dorvimex.Ending
             _text2.GetComponent<CanvasGroup>().alpha = 0.0f;
             _text3.GetComponent<CanvasGroup>().alpha = 0.0f;
 
-            _text1.GetComponent<RectTransform>().Translate(new Vector3(0.0f, -24.0f, 0.0f));
-            _text2.GetComponent<RectTransform>().Translate(new Vector3(0.0f, -24.0f, 0.0f));
-            _text3.GetComponent<RectTransform>().Translate(new Vector3(0.0f, -24.0f, 0.0f));
+            _text1.GetComponent<RectTransform>().localPosition += new Vector3(0.0f, -24.0f, 0.0f);
+            _text2.GetComponent<RectTransform>().localPosition += new Vector3(0.0f, -24.0f, 0.0f);
+            _text3.GetComponent<RectTransform>().localPosition += new Vector3(0.0f, -24.0f, 0.0f);
 
             _reviewButton.GetComponent<CanvasGroup>().alpha = 0.0f;
             _tweetButton.GetComponent<CanvasGroup>().alpha = 0.0f;

@@ -74,6 +74,10 @@ namespace UniRx
         public static IConnectableObservable<T> Publish<T>(this IObservable<T> source) =>
             new Connectable<T>(Rx.Publish(source));
 
+        /// <summary>Like Publish, and a later subscriber first gets the last bufferSize values.</summary>
+        public static IConnectableObservable<T> Replay<T>(this IObservable<T> source, int bufferSize) =>
+            new Connectable<T>(Rx.Replay(source, bufferSize));
+
         public static IObservable<T> RefCount<T>(this IConnectableObservable<T> source) =>
             Rx.RefCount(((Connectable<T>)source).Inner);
 

@@ -177,7 +177,13 @@ namespace UnityEngine
             return current;
         }
 
-        public void Translate(Vector3 translation) => localPosition += translation;
+        /// <summary>Moves by world units: the parents' scales divide the local step (rotation is not modelled).</summary>
+        public void Translate(Vector3 translation)
+        {
+            for (var p = parent; p != null; p = p.parent) translation = new Vector3(translation.x / p.localScale.x, translation.y / p.localScale.y, translation.z / p.localScale.z);
+            localPosition += translation;
+        }
+
         public IEnumerator GetEnumerator() => _children.ToList().GetEnumerator();
     }
 

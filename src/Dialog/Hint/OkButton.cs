@@ -36,6 +36,7 @@ namespace Dorvimex.Dialog.Hint
                     // reward can be matched to hint or answer.
                     _hintModel.ReadyAds(HintState.Hint);
                     _adMobReward.ShowRewardAd();
+                    return;
                 }
                 else
                 {
@@ -43,8 +44,8 @@ namespace Dorvimex.Dialog.Hint
                 }
             }
 
-            // Both flags may be set; the return below stops the answer branch from showing content
-            // in the same press that started its ad.
+            // Both flags may be set; each return stops a press that started an ad from going on to
+            // another ad or page.
             if (_isAnswer)
             {
                 if (!_hintModel.HasViewedAdForAnswer.Value)

@@ -97,7 +97,8 @@ namespace Dorvimex.Game.Items
             .Subscribe(x =>
             {
                 _nodeModel.Destroy();
-            });
+            })
+            .AddTo(gameObject);
         }
         private void SetReactiveItem()
         {

@@ -13,6 +13,7 @@ namespace Dorvimex.Game.Stage
         [SerializeField] private float _delay;
 
         private CanvasGroup _canvasGroup;
+        private Tweener _tweener;
 
         private CanvasGroup CanvasGroup
         {
@@ -37,7 +38,7 @@ namespace Dorvimex.Game.Stage
             if (isAnimation)
             {
                 // Only the fade-in uses _delay; hiding starts immediately.
-                CanvasGroup.DOFade(1, _duration).SetDelay(_delay);
+                _tweener = CanvasGroup.DOFade(1, _duration).SetDelay(_delay);
             }
             else
             {
@@ -50,6 +51,9 @@ namespace Dorvimex.Game.Stage
             // Input is cut at once, before the fade-out finishes.
             CanvasGroup.interactable = false;
             CanvasGroup.blocksRaycasts = false;
+
+            // A fade-in still pending or running would show the object again after this.
+            _tweener?.Kill();
 
             if (isAnimation)
             {

@@ -14,7 +14,7 @@ namespace Dorvimex.Game.Stage
         [SerializeField] private float _delay;
 
         private RectTransform _rectTransform;
-        private Vector3 _initPos;
+        private Vector3? _initPos;
 
         private RectTransform RectTransform
         {
@@ -37,13 +37,13 @@ namespace Dorvimex.Game.Stage
         {
             get
             {
-                // Vector3.zero is used as the "not captured yet" marker.
-                if (_initPos == Vector3.zero)
+                // null is the "not captured yet" marker.
+                if (_initPos == null)
                 {
                     _initPos = RectTransform.localPosition;
                 }
 
-                return _initPos;
+                return _initPos.Value;
             }
         }
 

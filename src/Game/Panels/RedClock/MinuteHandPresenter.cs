@@ -15,10 +15,11 @@ namespace Dorvimex.Game.Panels.RedClock
             _handView = GetComponent<HandView>();
 
             // One shared subscription for both filters. ReactiveProperty sends its current value
-            // on subscribe, so the starting direction is applied at once.
+            // on subscribe and Replay(1) hands it to both, so the starting direction is applied at
+            // once.
             var isUpwardMinuteHand = _redClockModel.IsUpwardMinuteHand
                 .DistinctUntilChanged()
-                .Publish().RefCount();
+                .Replay(1).RefCount();
 
             // This hand is shown only while the model's direction matches its own flag, so exactly
             // one of the two hands is visible.

@@ -18,7 +18,7 @@ namespace Dorvimex.Game.Panels.RedClock
             // its own _shortHandType.
             var currentShortHand = _redClockModel.CurrentShortHand
                 .DistinctUntilChanged()
-                .Publish().RefCount();
+                .Replay(1).RefCount();
 
             currentShortHand.Where(x => x == _shortHandType)
                 .Subscribe(_ =>

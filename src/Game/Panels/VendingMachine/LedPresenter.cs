@@ -37,7 +37,8 @@ namespace Dorvimex.Game.Panels.VendingMachine
                     {
                         CanvasGroup.alpha = 0;
                     }
-                });
+                })
+                .AddTo(gameObject);
         }
     }
 }

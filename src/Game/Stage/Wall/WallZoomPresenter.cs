@@ -20,19 +20,19 @@ namespace Dorvimex.Game.Stage.Wall
 
         private void SetReactiveIzZoomIn()
         {
-            // One shared stream that changes only on real changes. The initial false emits at
-            // once, so ZoomOutAnimation also runs on Start.
-            var reactiveB = _playerViewpointModel.IsZoomIn.DistinctUntilChanged().Publish().RefCount();
+            // One shared stream that changes only on real changes. Replay(1) hands the initial false
+            // to both branches, so ZoomOutAnimation also runs on Start.
+            var reactiveB = _playerViewpointModel.IsZoomIn.DistinctUntilChanged().Replay(1).RefCount();
             //拡大
             reactiveB.Where(x => x).Subscribe(_ =>
             {
                 _wallZoomView.ZoomInAnimation(_playerViewpointModel.ViewpointTransform);
-            });
+            }).AddTo(gameObject);
             //縮小
             reactiveB.Where(x => !x).Subscribe(_ =>
             {
                 _wallZoomView.ZoomOutAnimation();
-            });
+            }).AddTo(gameObject);
         }
     }
 }

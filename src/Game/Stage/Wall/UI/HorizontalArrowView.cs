@@ -7,8 +7,9 @@ namespace Dorvimex.Game.Stage.Wall.UI
     public class HorizontalArrowView : MonoBehaviour
     {
         /// <summary>
-        /// The resting X position is captured in Start. Show returns the arrow to this spot, and
-        /// Hide moves it relative to wherever it currently is.
+        /// The resting X position is captured in Awake, before any presenter's Start can call Show.
+        /// Show returns the arrow to this spot, and Hide moves it relative to wherever it currently
+        /// is.
         /// </summary>
         float _posX;
         RectTransform _rectTransform;
@@ -40,7 +41,7 @@ namespace Dorvimex.Game.Stage.Wall.UI
 
         readonly int _offsetX = 12;
 
-        void Start()
+        void Awake()
         {
             _posX = RectTransform.localPosition.x;
         }
