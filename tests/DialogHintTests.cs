@@ -156,7 +156,7 @@ namespace Tests
             StandIn.Set(Find("HintButton").GetComponent<OkButton>(), "_isAnswer", true);
             Tap("HintButton");
             AssertPage(HintState.Hint);
-            Assert.Equal(1, Regex.Matches(Log.ToString(), "show \\(loaded").Count);
+            Assert.Single(Regex.Matches(Log.ToString(), "show \\(loaded"));
             Assert.Equal("Locked", Find("AnswerButton").GetComponent<Image>().sprite.name);
         }
 
